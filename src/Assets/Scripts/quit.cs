@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class quit : MonoBehaviour {
+    public void exitApp() {
+        Application.Quit();
+    }
+}
