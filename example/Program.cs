@@ -1,5 +1,4 @@
-// The host's part, as Unity's player: builds the menu (scene 0) and the game (scene 1) in code as their scene
-// files would, turns typed words into held keys and button clicks, and prints what is on screen.
+// The host's part: builds the menu (0) and game (1) scenes, turns words into keys and clicks, prints the screen.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -14,8 +13,10 @@ public static class Program {
     public static void Main() {
         SceneManager.build = Build;
         SceneManager.LoadScene(0);
-        Console.WriteLine(Status());
-        for (string line; !Engine.quit && (line = Console.ReadLine()) != null; Console.WriteLine(Status())) Do(line);
+        for (var line = ""; line != null && !Engine.quit; line = Console.ReadLine()) {
+            Do(line);
+            Console.WriteLine(Status());
+        }
     }
 
     public static void Do(string line) {
@@ -52,15 +53,15 @@ public static class Program {
 
     static string Status() {
         var p = GameObject.Find("player")?.transform;
-        var move = p?.GetComponent<playerMovement>();
-        var status = p == null ? "menu" : $"player {p.position.x:0.0} {p.position.y:0.0} facing {(p.localScale.x > 0 ? "left" : "right")} | dash {move.dash:0.0}"
-            + $"{(move.slide.gameObject.activeInHierarchy ? " bar" : "")} | camera {Y("camera")} walls {Y("leftWall")} lava {Y("lava")} | score {Text("score")}"
-            + $" | timeScale {Time.timeScale}{(Named("music").GetComponent<AudioSource>().mute ? " muted" : "")}";
-        if (GameObject.Find("gameOver")) status += " | GAME OVER, score " + Text("finalScore");
-        return GameObject.Find("loading") ? status + " | loading..." : status;
+        var status = p == null ? "menu" : $"player {p.position.x:0.0} {p.position.y:0.0} facing {(p.localScale.x > 0 ? "left" : "right")}"
+            + $" | dash {p.GetComponent<playerMovement>().dash:0.0}{(Shown("dashBar") ? " bar" : "")} | camera {Y("camera"):0.0} walls {Y("leftWall"):0.0}"
+            + $" lava {Y("lava"):0.0} | score {Text("score")} | timeScale {Time.timeScale}{(Named("music").GetComponent<AudioSource>().mute ? " muted" : "")}";
+        if (Shown("gameOver")) status += " | GAME OVER, score " + Text("finalScore");
+        return Shown("loading") ? status + " | loading..." : status;
     }
 
-    static string Y(string name) => $"{Named(name).transform.position.y:0.0}";
+    public static float Y(string name) => Named(name).transform.position.y;
+    public static bool Shown(string name) => Named(name)?.activeInHierarchy ?? false;
     public static string Text(string name) => Named(name).GetComponent<TextMeshProUGUI>().text;
     public static GameObject Named(string name) => Engine.objects.Find(g => g.name == name);
 
@@ -72,17 +73,15 @@ public static class Program {
 
         var score = Make("score", ui);
         var text = score.AddComponent<TextMeshProUGUI>();
-        text.text = "0";
         score.AddComponent<showScore>().m_text = text;
         var gameOver = Make("gameOver", ui, active: false);
         var final = gameOver.AddComponent<gameOverScore>();
         final.thisText = Make("finalScore", gameOver).AddComponent<TextMeshProUGUI>();
         final.m_text = text;
         Make("startWindow", ui);
-        ui.AddComponent<gameWindow>().objectsUI = new[] { score };
         var pause = ui.AddComponent<pauseController>();
         pause.pauseWindow = Make("pauseWindow", ui, active: false);
-        pause.objectsUI = new[] { score };
+        ui.AddComponent<gameWindow>().objectsUI = pause.objectsUI = new[] { score };
         ui.AddComponent<volumeControl>().fonteAudio = Make("music").AddComponent<AudioSource>();
 
         Make("foodgenerator").AddComponent<instantiateFoods>().comidas = new GameObject[5];
@@ -92,9 +91,7 @@ public static class Program {
         var moving = Make("movingPlatform");
         Make("start", moving, -3);
         Make("end", moving, 3);
-        var deck = Cloud(Make("platform", moving));
-        Box(deck, 3, 2, true);
-        deck.AddComponent<platform>();
+        Box(Cloud(Make("platform", moving)), 3, 2, true).AddComponent<platform>();
         var obstacles = new[] { Cloud(Make("cloud")), moving, fragile };
         foreach (var o in obstacles) Engine.Remove(o);
         Make("obstaclehitbox").AddComponent<obstacleGenerator>().obstacles = obstacles;
@@ -107,16 +104,13 @@ public static class Program {
         player.AddComponent<BoxCollider2D>();
         var move = player.AddComponent<playerMovement>();
         move.slide = Make("dashBar", ui).AddComponent<Slider>();
-        // Private [SerializeField] fields, set by name as Unity deserialises a scene.
         void Set(string field, object value) => typeof(playerMovement).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(move, value);
         Set("rg", body);
         Set("groundCheck", Make("groundCheck", player, 0, -0.5f).transform);
-        Set("groundLayer", (LayerMask)(1 << Ground));
+        Set("groundLayer", new LayerMask { value = 1 << Ground });
         player.AddComponent<playerInteract>().score = score;
 
-        var lavaPool = Make("lava", null, 0, -30);
-        Box(lavaPool, 40, 10, true);
-        lavaPool.AddComponent<lava>().gameoverWindow = gameOver;
+        Box(Make("lava", null, 0, -30), 40, 10, true).AddComponent<lava>().gameoverWindow = gameOver;
         Make("camera", null, 0, 1).AddComponent<followCamera>();
         Make("leftWall", null, -10).AddComponent<barreiras>();
         Make("rightWall", null, 10).AddComponent<barreiras>();
@@ -130,19 +124,17 @@ public static class Program {
         return g;
     }
 
-    static void Box(GameObject g, float width, float height, bool trigger) {
+    static GameObject Box(GameObject g, float width, float height, bool trigger) {
         var box = g.AddComponent<BoxCollider2D>();
         box.size = new Vector2(width, height);
         box.isTrigger = trigger;
+        return g;
     }
 
-    // A cloud or platform: solid on the ground layer, passable from below, with a trigger above that makes the next obstacle.
     static GameObject Cloud(GameObject cloud) {
         cloud.layer = Ground;
         Box(cloud, 3, 1, false);
-        var hitbox = Make("hitbox", cloud, 0, 1);
-        Box(hitbox, 3, 1, true);
-        hitbox.AddComponent<cloudInteraction>();
+        Box(Make("hitbox", cloud, 0, 1), 3, 1, true).AddComponent<cloudInteraction>();
         Make("solidArea", cloud, 0, 0.5f);
         cloud.AddComponent<pularDebaixo>();
         return cloud;

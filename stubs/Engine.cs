@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine: objects, components, the frame loop, coroutines, math, 2D physics, input, resources.
+// Stand-in for Unity's engine, with the members that the scripts, the example and the tests call.
 using System.Collections;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -11,22 +11,15 @@ public class Object {
     public static implicit operator bool(Object o) => o is Component c ? c.gameObject : o is GameObject g && !g.dead;
 
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) {
-        var copy = Copy(original, null);
-        copy.name += "(Clone)";
-        copy.transform.position = position;
-        return copy;
-    }
-
-    static GameObject Copy(GameObject original, Transform parent) {
         var copy = new GameObject(original.name) { tag = original.tag, layer = original.layer };
-        copy.transform.SetParent(parent);
-        copy.transform.localPosition = original.transform.localPosition;
-        foreach (var c in original.components) copy.components.Add(c.CopyTo(copy));
-        foreach (var child in original.transform.children) Copy(child.gameObject, copy.transform);
+        copy.transform.position = position;
+        copy.components.AddRange(original.components.Select(c => (Component)c.MemberwiseClone()));
+        copy.components.ForEach(c => c.gameObject = copy);
+        foreach (var child in original.transform.children)
+            Instantiate(child.gameObject, position + child.localPosition, rotation).transform.SetParent(copy.transform);
         return copy;
     }
 
-    // Destroys at the end of the frame, or t seconds of game time later.
     public static void Destroy(GameObject obj, float t = 0) => Engine.StartCoroutine(null, Later(obj, t));
 
     static IEnumerator Later(GameObject obj, float t) {
@@ -39,8 +32,8 @@ public class Object {
 public class GameObject : Object {
     public string tag = "Untagged";
     public int layer;
-    public readonly Transform transform;
-    internal readonly List<Component> components = new();
+    public Transform transform;
+    internal List<Component> components = new();
     internal bool active = true, dead;
 
     public GameObject(string name) {
@@ -56,9 +49,8 @@ public class GameObject : Object {
     public static GameObject Find(string name) => Engine.objects.Find(g => g.name == name && g.activeInHierarchy);
 
     public T AddComponent<T>() where T : Component, new() {
-        var c = new T { gameObject = this };
-        components.Add(c);
-        return c;
+        components.Add(new T { gameObject = this });
+        return (T)components[^1];
     }
 }
 
@@ -67,17 +59,11 @@ public class Component : Object {
     public Transform transform => gameObject.transform;
     public bool CompareTag(string tag) => gameObject.CompareTag(tag);
     public T GetComponent<T>() => gameObject.GetComponent<T>();
-
-    internal Component CopyTo(GameObject g) {
-        var c = (Component)MemberwiseClone();
-        c.gameObject = g;
-        return c;
-    }
 }
 
 public class Transform : Component {
     public Transform parent { get; private set; }
-    internal readonly List<Transform> children = new();
+    internal List<Transform> children = new();
     public Vector3 localPosition, localScale = new(1, 1);
 
     public Vector3 position {
@@ -88,8 +74,7 @@ public class Transform : Component {
     public void SetParent(Transform p) {
         var world = position;
         parent?.children.Remove(this);
-        parent = p;
-        p?.children.Add(this);
+        (parent = p)?.children.Add(this);
         position = world;
     }
 
@@ -102,14 +87,13 @@ public class MonoBehaviour : Component {
 }
 
 public record WaitForSeconds(float seconds);
-
 public class SerializeField : Attribute { }
 
-// The host's loop, in steps of 0.02 s: Start, FixedUpdate and physics, Update, then coroutines and destroys.
+// The host's loop, in steps of 0.02 s.
 public static class Engine {
-    public static readonly List<GameObject> objects = new();
+    public static List<GameObject> objects = new();
     public static bool quit;
-    static readonly List<Routine> routines = new();
+    static List<Routine> routines = new();
 
     record Routine(MonoBehaviour owner, IEnumerator body) { public float wait; }
 
@@ -121,14 +105,13 @@ public static class Engine {
                 Physics2D.Simulate();
             }
             Each("Update");
-            foreach (var r in routines.ToArray()) {
+            foreach (var r in routines.ToArray())
                 if (r.owner != null && !r.owner) routines.Remove(r);
                 else if ((r.wait -= Time.deltaTime) < 1e-4f) Resume(r);
-            }
         }
     }
 
-    // Takes an object and its children out of the scene: a prefab asset, or a destroyed object.
+    // Takes an object out of the scene: a prefab asset, or a destroyed object.
     public static void Remove(GameObject root, bool destroy = false) {
         root.dead = destroy;
         objects.Remove(root);
@@ -140,7 +123,6 @@ public static class Engine {
         Resume(routines[^1]);
     }
 
-    // A routine waits for its WaitForSeconds in game time, or for the next frame.
     static void Resume(Routine r) {
         if (r.body.MoveNext()) r.wait = (r.body.Current as WaitForSeconds)?.seconds ?? 0;
         else routines.Remove(r);
@@ -148,15 +130,17 @@ public static class Engine {
 
     static void Each(string method) {
         foreach (var g in objects.ToArray())
-            foreach (var b in g.components.OfType<MonoBehaviour>().ToArray())
-                if (g && g.activeInHierarchy && b.started == (method != "Start")) {
-                    b.started = true;
-                    Send(b, method);
-                }
+            if (g.activeInHierarchy) Send(g, method);
     }
 
-    internal static void Send(MonoBehaviour b, string method, params object[] args) =>
-        b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(b, args);
+    // Calls the method by name on the object's scripts, Start only on those not started yet.
+    internal static void Send(GameObject g, string method, params object[] args) {
+        foreach (var b in g.components.OfType<MonoBehaviour>().ToArray())
+            if (g && b.started == (method != "Start")) {
+                b.started = true;
+                b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(b, args);
+            }
+    }
 }
 
 public static class Time {
@@ -165,8 +149,8 @@ public static class Time {
 }
 
 public static class Input {
-    public static readonly Dictionary<string, float> held = new();
-    public static bool GetButton(string name) => GetAxisRaw(name) != 0;
+    public static Dictionary<string, float> held = new();
+    public static bool GetButton(string name) => held.ContainsKey(name);
     public static float GetAxisRaw(string name) => held.GetValueOrDefault(name);
 }
 
@@ -180,7 +164,6 @@ public static class Application {
 }
 
 public static class Resources {
-    // Reads Resources/<path>.prefab under dataPath: the object's name, tag and trigger box; art stays blank.
     public static Object Load(string path, Type type) {
         var text = File.ReadAllText($"{Application.dataPath}/Resources/{path}.prefab");
         string Value(string key) => Regex.Match(text, key + @": (\S+)").Groups[1].Value;
@@ -195,22 +178,13 @@ public class AsyncOperation { public bool isDone; }
 public class AudioSource : Component { public bool mute; }
 public class Collider2D : Component { public bool isTrigger; }
 public class BoxCollider2D : Collider2D { public Vector2 size = new(1, 1); }
+public class Rigidbody2D : Component { public Vector2 velocity; public float gravityScale = 1; }
 
-public class Rigidbody2D : Component {
-    public Vector2 velocity;
-    public float gravityScale = 1;
-}
-
-public class Animator : Component {
-    public string trigger;
-    public void SetTrigger(string name) => trigger = name;
-}
+public class Animator : Component { public string trigger; public void SetTrigger(string name) => trigger = name; }
 
 public struct Vector3 {
     public float x, y, z;
-
     public Vector3(float x, float y, float z = 0) => (this.x, this.y, this.z) = (x, y, z);
-
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => a + b * -1;
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
@@ -226,16 +200,12 @@ public struct Vector3 {
 
 public struct Vector2 {
     public float x, y;
-
     public Vector2(float x, float y) => (this.x, this.y) = (x, y);
-
     public static float Distance(Vector2 a, Vector2 b) => Vector3.Distance(a, b);
     public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) => Vector3.MoveTowards(current, target, maxDistanceDelta);
 }
 
-public struct Quaternion {
-    public static Quaternion identity;
-}
+public struct Quaternion { public static Quaternion identity; }
 
 public static class Mathf {
     public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
@@ -247,12 +217,10 @@ public static class Random {
 }
 
 public struct LayerMask {
-    int value;
+    public int value;
     public static implicit operator int(LayerMask mask) => mask.value;
-    public static implicit operator LayerMask(int value) => new() { value = value };
 }
 
-// Gravity, landing on top of solid boxes, and trigger messages when boxes start or stop overlapping.
 public static class Physics2D {
     static HashSet<(BoxCollider2D, BoxCollider2D)> contacts = new();
 
@@ -270,12 +238,10 @@ public static class Physics2D {
                 var from = box.transform.position;
                 body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
                 var to = from + (Vector3)body.velocity * Time.deltaTime;
-                float half = box.size.y / 2;
-                foreach (var solid in boxes) {
-                    var p = solid.transform.position;
-                    float top = p.y + solid.size.y / 2;
-                    if (!solid.isTrigger && solid != box && body.velocity.y <= 0 && from.y - half >= top - 1e-3f && to.y - half < top && Math.Abs(to.x - p.x) < (solid.size.x + box.size.x) / 2) {
-                        to.y = top + half;
+                foreach (var solid in boxes.Where(b => !b.isTrigger && b != box)) {
+                    float rest = solid.transform.position.y + (solid.size.y + box.size.y) / 2;
+                    if (body.velocity.y <= 0 && from.y >= rest - 1e-3f && to.y < rest && Touch(to - solid.transform.position, solid.size.x + box.size.x, 1e9f)) {
+                        to.y = rest;
                         body.velocity.y = 0;
                     }
                 }
@@ -283,13 +249,8 @@ public static class Physics2D {
             }
         var now = (from a in boxes from b in boxes where a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger)
             && Touch(a.transform.position - b.transform.position, a.size.x + b.size.x, a.size.y + b.size.y) select (a, b)).ToHashSet();
-        foreach (var (a, b) in now.Except(contacts)) Tell(a, "OnTriggerEnter2D", b);
-        foreach (var (a, b) in contacts.Except(now)) Tell(a, "OnTriggerExit2D", b);
+        foreach (var (a, b) in now.Except(contacts)) Engine.Send(a.gameObject, "OnTriggerEnter2D", b);
+        foreach (var (a, b) in contacts.Except(now)) Engine.Send(a.gameObject, "OnTriggerExit2D", b);
         contacts = now;
-    }
-
-    static void Tell(Collider2D to, string message, Collider2D other) {
-        foreach (var script in to.gameObject.components.OfType<MonoBehaviour>().ToList())
-            if (script) Engine.Send(script, message, other);
     }
 }

@@ -1,14 +1,10 @@
-// Stand-in for Unity's UI, TextMesh Pro and scene loading; the host registers how each scene is built.
+// Stand-in for Unity's UI, TextMesh Pro and scene loading; the host says how to build each scene.
 using System.Collections;
 using UnityEngine;
 
-namespace UnityEngine.UI {
-    public class Slider : Component { public float value; }
-}
+namespace UnityEngine.UI { public class Slider : Component { public float value; } }
 
-namespace TMPro {
-    public class TextMeshProUGUI : Component { public string text; }
-}
+namespace TMPro { public class TextMeshProUGUI : Component { public string text; } }
 
 namespace UnityEngine.SceneManagement {
     public static class SceneManager {
@@ -19,7 +15,6 @@ namespace UnityEngine.SceneManagement {
             build(sceneBuildIndex);
         }
 
-        // The scene is emptied and built on the next frame.
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) {
             var operation = new AsyncOperation();
             Engine.StartCoroutine(null, Load(sceneBuildIndex, operation));
