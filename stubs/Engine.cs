@@ -30,7 +30,7 @@ public class Object {
 }
 
 public class GameObject : Object {
-    public string tag = "Untagged";
+    public string tag;
     public int layer;
     public Transform transform;
     internal List<Component> components = new();
@@ -133,7 +133,7 @@ public static class Engine {
             if (g.activeInHierarchy) Send(g, method);
     }
 
-    // Calls the method by name on the object's scripts, Start only on those not started yet.
+    // Calls scripts' methods by name, as Unity does; Start once.
     internal static void Send(GameObject g, string method, params object[] args) {
         foreach (var b in g.components.OfType<MonoBehaviour>().ToArray())
             if (g && b.started == (method != "Start")) {

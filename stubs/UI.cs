@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI, TextMesh Pro and scene loading; the host says how to build each scene.
+// Stand-in for Unity's UI, TextMesh Pro and scenes, which the host builds.
 using System.Collections;
 using UnityEngine;
 

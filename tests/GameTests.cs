@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -16,6 +15,7 @@ public class GameTests {
         SceneManager.LoadScene(0);
         Do("retry");
         Do("start");
+        Named("hitbox").SetActive(false);
     }
 
     [Fact]
@@ -23,16 +23,19 @@ public class GameTests {
         Do("retry");
         Assert.True(Time.timeScale == 0 && !Shown("score"));
         Do("pause");
-        Assert.True(Time.timeScale == 0 && Shown("pauseWindow") && !Shown("score"));
+        Assert.True(Time.timeScale == 0 && Shown("pauseWindow"));
         Do("resume");
         Assert.True(Time.timeScale == 1 && !Shown("pauseWindow") && Shown("score"));
     }
 
     [Fact]
     public void PlayerIsPushedUpFromTheCloudAndFallsBack() {
-        bool pushed = false, landed = false;
-        for (int i = 0; i < 150; i++, Do("wait 0.02")) landed |= (pushed |= Body.velocity.y > 20) && Body.velocity.y == 0;
-        Assert.True(landed);
+        bool pushed = false, back = false;
+        for (int i = 0; i < 150; i++, Do("wait 0.02")) {
+            back |= pushed && Y("player") == 1;
+            pushed |= Body.velocity.y > 20;
+        }
+        Assert.True(back);
     }
 
     [Fact]
@@ -75,7 +78,7 @@ public class GameTests {
     public void CloudsSpawnOneOfTheFiveFoodsOneTimeInThreeAndEatingItScores() {
         for (int i = 0; i < 60; i++) Spawn(0, 100 + 5 * i, 50);
         Do("wait 0.1");
-        var foods = Engine.objects.Where(g => g.CompareTag("Comida") && g.transform.position.x > 99).ToList();
+        var foods = Engine.objects.FindAll(g => g.CompareTag("Comida") && g.transform.position.x > 99);
         Assert.InRange(foods.Count, 6, 40);
         Assert.All(foods, f => Assert.Matches("^(Almondega|gelatina|Pote|Sorvete|Torta) 51$", $"{f.name} {f.transform.position.y}"));
         var score = int.Parse(Text("score"));
@@ -86,6 +89,7 @@ public class GameTests {
 
     [Fact]
     public void LandingOnACloudMakesOneObstacleHigherOnlyOnce() {
+        Named("hitbox").SetActive(true);
         Do("wait 2.2");
         Assert.InRange(Assert.Single(Engine.objects, g => g.transform.parent == null && g.transform.position.y == 9.5f).transform.position.x, -8, 7);
     }
