@@ -73,6 +73,7 @@ public static class Program {
 
         var score = Make("score", ui);
         var text = score.AddComponent<TextMeshProUGUI>();
+        text.text = "0";
         score.AddComponent<showScore>().m_text = text;
         var gameOver = Make("gameOver", ui, active: false);
         var final = gameOver.AddComponent<gameOverScore>();

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine, with the members that the scripts, the example and the tests call.
+// Stand-in for Unity's engine: the members that the scripts, example and tests call.
 using System.Collections;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -111,7 +111,7 @@ public static class Engine {
         }
     }
 
-    // Takes an object out of the scene: a prefab asset, or a destroyed object.
+    // Takes an object out of the scene: a prefab, or a destroyed object.
     public static void Remove(GameObject root, bool destroy = false) {
         root.dead = destroy;
         objects.Remove(root);
