@@ -7,6 +7,6 @@ public class gameOverScore : MonoBehaviour
     public TextMeshProUGUI m_text;
     // Start is called before the first frame update
     void Start() {
-        thisText.text = m_text.text.ToString();
+        thisText.text = m_text.text;
     }
 }
